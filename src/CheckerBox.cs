@@ -4,7 +4,7 @@ public class CheckerBox : MonoBehaviour {
 	
 	public int boxId;
 	/// <summary>
-	/// Starts false, so a square counts as occupied until set.
+	/// True while a checker stands on the square and false on a free one, as CheckerScript1 reads it.
 	/// </summary>
 	public bool isEmpty = false;
 	public GameObject currentChecker;

@@ -37,6 +37,11 @@ public class CheckerScript1 : MonoBehaviour  {
 	
 	}
 
+	// A tap on the checker hands it to the score keeper, which picks it if its side is to move.
+	void OnMouseDown () {
+		scroeKeeper.GetComponent<ScoreKeeperAI> ().setSelectedChecker (gameObject);
+	}
+
 	/// <summary>
 	/// Fills possibleMoves, and hitCheckerList for captures, and returns true if at least one move
 	/// exists. Passing false for clearPossibleMoves adds to the earlier results instead of

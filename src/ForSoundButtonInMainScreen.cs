@@ -5,9 +5,9 @@ public class ForSoundButtonInMainScreen : MonoBehaviour {
 	public GameObject soundBtn;
 	// Use this for initialization
 	void Start () {
-		// GetInt without a default reads an absent "Sound" key as 0, so the toggle starts off
-		// until a value is saved.
-		if (PlayerPrefs.GetInt ("Sound") == 1) {
+		// An absent "Sound" key reads as on, as GameManager reads it; the toggle follows the setting.
+		isSoundOn = PlayerPrefs.GetInt ("Sound", 1) == 1;
+		if (isSoundOn) {
 			GameObject.Find ("SoundBtn").GetComponent<tk2dUIToggleButton> ().IsOn = true;		
 		} else {
 			GameObject.Find ("SoundBtn").GetComponent<tk2dUIToggleButton> ().IsOn = false;		
