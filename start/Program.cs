@@ -2,7 +2,6 @@
 // scenes hold them, loads the menu, then runs one frame for each command it reads and prints what a
 // player would see.
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using UnityEngine;
