@@ -371,7 +371,7 @@ public class CheckerScript1 : MonoBehaviour  {
 		scroeKeeper.GetComponent<ScoreKeeperAI>().isSecondHitPossible = false;
 		possibleMoves.Clear();
 		hitCheckerList.Clear ();
-		changeSelectionStatus ();
+		setSelected (false);
 		scroeKeeper.GetComponent<ScoreKeeperAI> ().setSelectedChecker (null);		
 
 		scroeKeeper.GetComponent<ScoreKeeperAI> ().isComputerTurn = !scroeKeeper.GetComponent<ScoreKeeperAI> ().isComputerTurn;

@@ -57,8 +57,8 @@ public class ScoreKeeperAI : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Null clears the selection. Otherwise only a checker of the side to move is picked, never the
-	/// computer's, and none while the checker that jumped has a further jump.
+	/// Null clears the selection. Otherwise only a checker of the side to move is picked and marked
+	/// selected, never the computer's, and none while the checker that jumped has a further jump.
 	/// </summary>
 	public void setSelectedChecker(GameObject checker) {
 		if (checker == null) {
@@ -69,7 +69,11 @@ public class ScoreKeeperAI : MonoBehaviour {
 			return;
 		}
 		clearPossibleMoves ();
+		if (selectedChecker != null) {
+			selectedChecker.GetComponent<CheckerScript1> ().setSelected (false);
+		}
 		selectedChecker = checker;
+		checker.GetComponent<CheckerScript1> ().setSelected (true);
 		searchMoves (checker);
 		showPossibleMoves ();
 	}

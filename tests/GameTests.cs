@@ -29,6 +29,7 @@ public class GameTests : Scenes {
 		StartGame ("TwoPlayer");
 		Run ("tap 42", "tap 33");
 		Assert.Equal (33, GameObject.Find ("Blue42").GetComponent<CheckerScript1> ().checkerPos);
+		Assert.False (GameObject.Find ("Blue42").GetComponent<CheckerScript1> ().isSelected ());
 		Assert.Equal ("1", Text ("Player1Moves"));
 		Assert.True (Shown ("PinkChip"));
 		Assert.Empty (Highlights ());
