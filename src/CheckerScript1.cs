@@ -14,10 +14,10 @@ public class CheckerScript1 : MonoBehaviour  {
 	private int column = 8;
 	public int checkerPos;
 	public bool isKing;
-	private bool isSelecteded;
+	private bool selected;
 	private List<int> possibleMoves;
 	private HashTableAlterClass hitCheckerList;
-	private bool isHitteded;
+	private bool hit;
 	public GameObject scroeKeeper;
 	public Sprite[] Sprites;
 	public SpriteRenderer SpriteRender;
@@ -57,7 +57,7 @@ public class CheckerScript1 : MonoBehaviour  {
 		checkUpwardPos (checkerId);
 
 		if (isKing) {
-			checkDownWordPos (checkerId);
+			checkDownwardPos (checkerId);
 		}
 		
 		if (possibleMoves.Count == 0) {
@@ -139,14 +139,14 @@ public class CheckerScript1 : MonoBehaviour  {
 		}
 	}
 
-	public bool checkPossibleRectOnBoardDownWard(string checkerId,bool clearPossibleMoves) {
+	public bool checkPossibleRectOnBoardDownward(string checkerId,bool clearPossibleMoves) {
 
 		if (clearPossibleMoves) {
 			hitCheckerList.Clear ();
 			possibleMoves.Clear();
 		}
 
-		checkDownWordPos (checkerId);
+		checkDownwardPos (checkerId);
 
 		if (isKing) {
 			checkUpwardPos (checkerId);
@@ -163,7 +163,7 @@ public class CheckerScript1 : MonoBehaviour  {
 	/// Mirror of checkUpwardPos toward row 7. From 27 the steps are 36 and 34 and the jumps are 45
 	/// and 41.
 	/// </summary>
-	public void checkDownWordPos(string checkerId) {
+	public void checkDownwardPos(string checkerId) {
 		
 		int row = checkerPos / column;
 
@@ -229,11 +229,11 @@ public class CheckerScript1 : MonoBehaviour  {
 	}
 
 	public bool isSelected() {
-		return isSelecteded;
+		return selected;
 	}
 
 	public void setSelected(bool isSelected) {
-		this.isSelecteded = isSelected;
+		this.selected = isSelected;
 	}
 
 	public List<int> getPossibleMoves() {
@@ -253,11 +253,11 @@ public class CheckerScript1 : MonoBehaviour  {
 	}
 
 	public bool isHitted() {
-		return isHitteded;
+		return hit;
 	}
 
 	public void setHitted(bool isHitted) {
-		this.isHitteded = isHitted;
+		this.hit = isHitted;
 	}
 
 	/// <summary>
@@ -267,7 +267,7 @@ public class CheckerScript1 : MonoBehaviour  {
 	/// </summary>
 	public void moveSelectedChecker(GameObject selectedCheckBox) {
 
-		bool isAnyHitted = false;;
+		bool isAnyHitted = false;
 		// The old box is freed before checkerPos changes, because its index is read from
 		// checkerPos.
 		scroeKeeper.GetComponent<ScoreKeeperAI> ().checkersBoxs [checkerPos].GetComponent<CheckerBox> ().isEmpty = false;
@@ -320,7 +320,7 @@ public class CheckerScript1 : MonoBehaviour  {
 			// Recompute from the new square with cleared lists. Only captures allow a follow-up,
 			// so when any exist the plain steps are dropped and the same side moves again.
 			if(gameObject.CompareTag("Pink")){
-				checkPossibleRectOnBoardDownWard("Pink",true);
+				checkPossibleRectOnBoardDownward("Pink",true);
 			} else {
 				checkPossibleRectOnBoardUpward("Blue",true);
 			}
@@ -387,7 +387,7 @@ public class CheckerScript1 : MonoBehaviour  {
 	}
 
 	public void changeSelectionStatus() {
-		isSelecteded = !isSelecteded;
+		selected = !selected;
 	}
 
 	/// <summary>

@@ -81,7 +81,7 @@ public class ScoreKeeperAI : MonoBehaviour {
 	// Blue searches upward and Pink downward, clearing the earlier results.
 	bool searchMoves(GameObject checker) {
 		if (checker.CompareTag ("Pink")) {
-			return checker.GetComponent<CheckerScript1> ().checkPossibleRectOnBoardDownWard ("Pink", true);
+			return checker.GetComponent<CheckerScript1> ().checkPossibleRectOnBoardDownward ("Pink", true);
 		}
 		return checker.GetComponent<CheckerScript1> ().checkPossibleRectOnBoardUpward ("Blue", true);
 	}
