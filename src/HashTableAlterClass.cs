@@ -6,24 +6,24 @@ using System.Collections.Generic;
 /// </summary>
 public class HashTableAlterClass {
 
-	List<object> Keys;
+	List<object> keys;
 	List<object> values;
 	public HashTableAlterClass () {
-		Keys = new List<object> ();
+		keys = new List<object> ();
 		values = new List<object> ();
 	}
 
 	public int Count {
-		get { return Keys.Count; }
+		get { return keys.Count; }
 	}
 
 	public void Add(object key,object value) {
-		Keys.Add (key);
+		keys.Add (key);
 		values.Add (value);
 	}
 
 	public void Clear() {
-		Keys.Clear ();
+		keys.Clear ();
 		values.Clear ();
 	}
 
@@ -32,33 +32,29 @@ public class HashTableAlterClass {
 	/// </summary>
 	public void Remove(object key) {
 		int pos = -1;
-		if(Keys.Contains(key)) {
-			pos = Keys.IndexOf(key);
+		if(keys.Contains(key)) {
+			pos = keys.IndexOf(key);
 		} else if (values.Contains(key)) {
 			pos = values.IndexOf(key);
 		}
 
 		if(pos != -1) {
-			Keys.RemoveAt(pos);
+			keys.RemoveAt(pos);
 			values.RemoveAt(pos);
 		}
 	}
 
 	public bool Contains(object key) {
-		bool flag = false;
-		if(Keys.Contains(key)) {
-			flag= true;
-		}
-		return flag;
+		return keys.Contains(key);
 	}
 
 	public object  Get(object key) {
 		int pos = -1;
-		if (Keys.Contains (key)) {
-			pos = Keys.IndexOf(key);
+		if (keys.Contains (key)) {
+			pos = keys.IndexOf(key);
 		}
 		if (pos != -1) {
-			return ((object)values[pos]);		
+			return values[pos];		
 		} 
 
 		// Null when the key is absent.
@@ -66,7 +62,7 @@ public class HashTableAlterClass {
 	}
 
 	public object GetKey(int position) {
-		return Keys[position];
+		return keys[position];
 	}
 
 	public object GetValue(int position) {
